@@ -73,7 +73,7 @@ namespace SilverlightApplication2
                 {
                     var grp2 = new MyItem
                     {
-                        Header = "" + "Item " + i + "." + j,
+                        Header = "Item " + i + "." + j,
                         Id = i * 1000 + j * 100
                     };
                     for (int k = 1; k <= 3; k++)
